@@ -1,6 +1,5 @@
 using Assets.Scripts.Actions;
 using DG.Tweening;
-using Spacepuppy.Utils;
 using Spine;
 using Spine.Unity;
 using UnityEngine;

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class DebugSettings : MonoBehaviour {
+	public bool IsImmortal;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MenuAnimationController : MonoBehaviour {
+
+	[SerializeField]
+	private GameObject gearMenu;
+
+	public void OnGearClick() {
+		gearMenu.SetActive(!gearMenu.activeSelf);
+	}
+}

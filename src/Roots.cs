@@ -1,0 +1,5 @@
+public class Roots {
+	public LoadingRoot LoadingRoot;
+	public MenuRoot MenuRoot;
+	public ActionRoot ActionRoot;
+}

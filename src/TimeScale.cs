@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using DG.Tweening;
+
+public enum TimeScaleLayer { Common, Enemy, Unscaled }
+
+public class TimeScale {
+	private readonly Dictionary<TimeScaleLayer, float> scales = new Dictionary<TimeScaleLayer, float>();
+
+	public float GetScale(TimeScaleLayer layer) {
+		float scale;
+		return scales.TryGetValue(layer, out scale) ? scale : 1;
+	}
+
+	/// <summary>
+	/// A time of 0 sets the scale at once; any other tweens it there over that time.
+	/// </summary>
+	public void SetScale(TimeScaleLayer layer, float scale, float time) {
+		if (time == 0) {
+			scales[layer] = scale;
+		} else {
+			DOTween.To(() => GetScale(layer), x => scales[layer] = x, scale, time);
+		}
+	}
+}
