@@ -1,9 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Walks towards the kitty on the Enemy time layer; on reaching her it hurts her, or kills her if it is a
-/// Destroyer, and dies with no score.
-/// </summary>
 public abstract class AEnemy : MonoBehaviour {
 
 	[SerializeField]

@@ -10,9 +10,6 @@ public class ActionData : MonoBehaviour {
 	public List<Wave> Waves = new List<Wave>();
 }
 
-/// <summary>
-/// Each block is one enemy.
-/// </summary>
 [System.Serializable]
 public class Wave {
 	public int Index;

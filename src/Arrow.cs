@@ -1,9 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Held at the bow until fired; then it flies on the Common time layer, kills the first live enemy it comes
-/// near for score, and goes back to its pool on a hit or past its range.
-/// </summary>
 public class Arrow : MonoBehaviour {
 
 	[SerializeField]

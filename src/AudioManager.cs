@@ -3,7 +3,7 @@ using UnityEngine;
 public enum AudioId { Meomi_Shoot_Bow_VO, Meomi_Defeated_VO, Kitty_Revive, Meomi_Attack_Effect, Meoki_Attack_VO }
 
 /// <summary>
-/// The clips are not part of this code: Resources gives a blank placeholder named by the path.
+/// The clips are blank placeholders named by their path.
 /// </summary>
 public class AudioManager {
 	public void PlaySound(AudioId id, float volume) {

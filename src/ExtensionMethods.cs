@@ -7,7 +7,7 @@ namespace Assets.Scripts.Utils.ExtensionMethods {
 		}
 
 		/// <summary>
-		/// Signed angle from `from`, counter-clockwise positive, in (-180, 180].
+		/// Degrees from `from`, counter-clockwise positive, in (-180, 180].
 		/// </summary>
 		public static float ToAngleNegative180(this Vector3 vector, Vector2 from) {
 			var angle = (Mathf.Atan2(vector.y, vector.x) - Mathf.Atan2(from.y, from.x)) * Mathf.Rad2Deg;

@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// The kept object of the first scene: makes the services anew and runs input and timers each frame.
-/// </summary>
 public class Game : MonoBehaviour {
 	public static Roots Roots;
 	public static GameEvents Events;

@@ -8,10 +8,6 @@ namespace Assets.Scripts.Actions {
 	public enum EnemyMeomiImmunityCheck { respectImmunity }
 }
 
-/// <summary>
-/// While the kitty is alive, spawns the current block's enemy every spawnDelay seconds on the Enemy time layer;
-/// after a wave's last block the next wave starts, and the last wave repeats.
-/// </summary>
 public class MonstersSpawner : MonoBehaviour {
 
 	[SerializeField]
@@ -55,7 +51,7 @@ public class MonstersSpawner : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Nothing here counts combos, so the combo check is passed on by the callers and not used.
+	/// Nothing here counts combos: the combo check is not used.
 	/// </summary>
 	public void KillAll(ComboAllowedCheck combo, ScoreCheck score, EnemyMeomiImmunityCheck immunity) {
 		foreach (var enemy in Enemies.ToArray()) {

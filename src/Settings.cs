@@ -2,9 +2,6 @@ using UnityEngine;
 
 public enum LanguageKind { English, Chinese }
 
-/// <summary>
-/// Kept in PlayerPrefs; setting the best score, language or cola amount raises its changed event.
-/// </summary>
 public class Settings {
 	public int BestScore {
 		get { return PlayerPrefs.GetInt("BestScore"); }

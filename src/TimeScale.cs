@@ -11,9 +11,6 @@ public class TimeScale {
 		return scales.TryGetValue(layer, out scale) ? scale : 1;
 	}
 
-	/// <summary>
-	/// A time of 0 sets the scale at once; any other tweens it there over that time.
-	/// </summary>
 	public void SetScale(TimeScaleLayer layer, float scale, float time) {
 		if (time == 0) {
 			scales[layer] = scale;

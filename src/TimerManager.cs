@@ -22,9 +22,6 @@ public class TimerManager {
 		return timer;
 	}
 
-	/// <summary>
-	/// Each timer counts down by the frame's time on its layer's scale, and calls back once when it ends.
-	/// </summary>
 	public void Update() {
 		foreach (var timer in timers.ToArray()) {
 			timer.TimeLeft -= Time.deltaTime * Game.TimeScale.GetScale(timer.Layer);

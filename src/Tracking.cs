@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The analytics service is not part of this code: each event sent is a line of the log.
+/// Stands for the analytics service: each event sent is a line of the log.
 /// </summary>
 public class Tracking {
 	public TrackingEvent ActionPhaseStarted = new TrackingEvent("ActionPhaseStarted");

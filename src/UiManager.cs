@@ -3,7 +3,7 @@ using UnityEngine;
 public enum PopupId { Settings, Info, Help, GetCola }
 
 /// <summary>
-/// The popups' views are not part of this code: each opens as a blank placeholder object named after its id.
+/// The popups' views are not part of this code: each is a blank placeholder named after its id.
 /// </summary>
 public class UiManager {
 	public void Open(PopupId id) {

@@ -1,5 +1,4 @@
-// Stand-in for the DOTween tweening library (DG.Tweening): float tweens, sequences and the shortcuts the game
-// calls, advanced with Time.deltaTime by one runner component on a kept [DOTween] object.
+// Stand-in for the DOTween tweening library (DG.Tweening): tweens run by a component on a kept [DOTween] object.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,14 +13,11 @@ namespace DG.Tweening {
 		internal Ease ease = Ease.OutQuad;
 		internal Action onUpdate, onComplete;
 
-		/// <summary>
-		/// Moves the tween to the given time since it was started, its delay included.
-		/// </summary>
 		internal void Goto(float time) {
 			if (done || time < delay) return;
 			done = Apply(time - delay);
-			if (onUpdate != null) onUpdate();
-			if (done && onComplete != null) onComplete();
+			onUpdate?.Invoke();
+			if (done) onComplete?.Invoke();
 		}
 
 		internal abstract bool Apply(float time);
@@ -47,33 +43,29 @@ namespace DG.Tweening {
 				if (relative) end += start;
 			}
 			var p = duration > 0 ? Mathf.Clamp01(time / duration) : 1;
-			var eased = ease == Ease.OutQuad ? 1 - (1 - p) * (1 - p) : 1 + 2.70158f * (p - 1) * (p - 1) * (p - 1) + 1.70158f * (p - 1) * (p - 1);
-			setter(start + (end - start) * eased);
+			var q = p - 1;
+			setter(start + (end - start) * (ease == Ease.OutQuad ? 1 - q * q : 1 + 2.70158f * q * q * q + 1.70158f * q * q));
 			return p >= 1;
 		}
 	}
 
 	public class Sequence : Tween {
-		private readonly List<KeyValuePair<float, Tween>> parts = new List<KeyValuePair<float, Tween>>();
+		private readonly List<(float at, Tween tween)> parts = new List<(float at, Tween tween)>();
 
-		public Sequence Append(Tween tween) {
-			return Insert(duration, tween);
-		}
+		public Sequence Append(Tween tween) => Insert(duration, tween);
 
-		public Sequence Join(Tween tween) {
-			return Insert(parts.Count > 0 ? parts[parts.Count - 1].Key : 0, tween);
-		}
+		public Sequence Join(Tween tween) => Insert(parts.Count > 0 ? parts[parts.Count - 1].at : 0, tween);
 
 		private Sequence Insert(float at, Tween tween) {
 			DOTween.active.Remove(tween);
-			parts.Add(new KeyValuePair<float, Tween>(at, tween));
+			parts.Add((at, tween));
 			duration = Math.Max(duration, at + tween.delay + tween.duration);
 			return this;
 		}
 
 		internal override bool Apply(float time) {
-			foreach (var part in parts) part.Value.Goto(time - part.Key);
-			return parts.All(p => p.Value.done);
+			foreach (var part in parts) part.tween.Goto(time - part.at);
+			return parts.All(p => p.tween.done);
 		}
 	}
 
@@ -92,13 +84,9 @@ namespace DG.Tweening {
 			return tween;
 		}
 
-		public static Tweener To(Func<float> getter, Action<float> setter, float endValue, float duration) {
-			return Run(new Tweener(getter, setter, endValue, duration));
-		}
+		public static Tweener To(Func<float> getter, Action<float> setter, float endValue, float duration) => Run(new Tweener(getter, setter, endValue, duration));
 
-		public static Sequence Sequence() {
-			return Run(new Sequence());
-		}
+		public static Sequence Sequence() => Run(new Sequence());
 	}
 
 	public class DOTweenRunner : MonoBehaviour {
@@ -124,17 +112,10 @@ namespace DG.Tweening {
 			if (tween != null) tween.killed = true;
 		}
 
-		public static Tweener DOFade(this SpriteRenderer renderer, float alpha, float time) {
-			return DOTween.To(() => renderer.color.a, a => renderer.color = new Color(renderer.color.r, renderer.color.g, renderer.color.b, a), alpha, time);
-		}
+		public static Tweener DOFade(this SpriteRenderer renderer, float alpha, float time) => DOTween.To(() => renderer.color.a, a => renderer.color = new Color(renderer.color.r, renderer.color.g, renderer.color.b, a), alpha, time);
 
-		public static Tweener DOOrthoSize(this Camera camera, float size, float time) {
-			return DOTween.To(() => camera.orthographicSize, s => camera.orthographicSize = s, size, time);
-		}
+		public static Tweener DOOrthoSize(this Camera camera, float size, float time) => DOTween.To(() => camera.orthographicSize, s => camera.orthographicSize = s, size, time);
 
-		/// <summary>
-		/// Random offsets within strength each frame, then back where it was.
-		/// </summary>
 		public static Tweener DOShakePosition(this Camera camera, float duration, float strength, int vibrato, float randomness, bool fadeOut) {
 			var origin = new Vector3();
 			return DOTween.To(() => { origin = camera.transform.position; return 0; }, p => camera.transform.position = p < 1 ? origin + new Vector3(UnityEngine.Random.Range(-strength, strength), UnityEngine.Random.Range(-strength, strength)) : origin, 1, duration);

@@ -1,5 +1,4 @@
-// Stand-in for the Spine runtime (Spine, Spine.Unity): a skeleton of named bones with local positions and scales,
-// and the animation component that holds it and names the animation playing. Nothing is animated or drawn.
+// Stand-in for the Spine runtime (Spine, Spine.Unity): named bones and the animation component; nothing is drawn.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,9 +17,7 @@ namespace Spine {
 			bones = boneNames.Select(name => new Bone { Name = name }).ToList();
 		}
 
-		public Bone FindBone(string name) {
-			return bones.Find(bone => bone.Name == name);
-		}
+		public Bone FindBone(string name) => bones.Find(bone => bone.Name == name);
 	}
 }
 
@@ -32,18 +29,14 @@ namespace Spine.Unity {
 	}
 
 	public static class BoneExtensions {
-		public static Vector2 GetLocalPosition(this Bone bone) {
-			return new Vector2(bone.X, bone.Y);
-		}
+		public static Vector2 GetLocalPosition(this Bone bone) => new Vector2(bone.X, bone.Y);
 
 		public static void SetPosition(this Bone bone, Vector2 position) {
 			bone.X = position.x;
 			bone.Y = position.y;
 		}
 
-		public static Vector3 GetWorldPosition(this Bone bone, Transform transform) {
-			return transform.TransformPoint(new Vector3(bone.X, bone.Y));
-		}
+		public static Vector3 GetWorldPosition(this Bone bone, Transform transform) => transform.TransformPoint(new Vector3(bone.X, bone.Y));
 	}
 
 	public class SpineBone : Attribute {
