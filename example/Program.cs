@@ -1,12 +1,10 @@
 using System;
 using System.Globalization;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Does the engine player's part: loads the first scene, then runs frames and passes on input and the
-/// buttons' calls, one command a line from standard input.
+/// The engine player's part: loads the first scene, then runs each command of standard input (README).
 /// </summary>
 public static class Program {
 	private const float Frame = 1 / 30f;
@@ -17,9 +15,8 @@ public static class Program {
 		string line;
 		while ((line = Console.ReadLine()) != null) {
 			var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-			if (words.Length == 0) continue;
 			try {
-				if (!Run(words)) Console.WriteLine("unknown command: " + line);
+				if (words.Length > 0 && !Run(words, words.Length > 1 ? words[1] : "")) Console.WriteLine("unknown command: " + line);
 			} catch (Exception e) {
 				Console.WriteLine("cannot run '" + line + "': " + e.Message);
 			}
@@ -34,74 +31,57 @@ public static class Program {
 		return value.ToString("0.##", CultureInfo.InvariantCulture);
 	}
 
-	private static bool Run(string[] words) {
+	private static bool Run(string[] words, string argument) {
 		var action = Game.Roots.ActionRoot;
 		switch (words[0]) {
-			case "wait":
-				for (var i = Math.Round(Number(words[1]) / Frame); i > 0; i--) Player.Update(Frame);
-				return true;
+			case "wait": for (var i = Math.Round(Number(argument) / Frame); i > 0; i--) Player.Update(Frame); break;
 			case "down":
 			case "move":
 			case "up":
-				Input.mousePosition = new Vector3(Number(words[1]), Number(words[2]));
+				Input.mousePosition = new Vector3(Number(argument), Number(words[2]));
 				if (words[0] != "move") Input.held = words[0] == "down";
 				Player.Update(Frame);
-				return true;
-			case "click":
-				typeof(MenuRoot).GetMethod("On" + words[1] + "Click").Invoke(Game.Roots.MenuRoot, null);
-				return true;
-			case "cola":
-				Game.Settings.ColaAmount = int.Parse(words[1]);
-				return true;
-			case "lang":
-				Game.Settings.Language = Enum.Parse<LanguageKind>(words[1]);
-				return true;
-			case "ultimate":
-				action.Kitty.UltimateAttack();
-				return true;
-			case "revive":
-				Game.Events.ActionResume.Invoke();
-				return true;
-			case "fake":
-				action.Kitty.FakeAim(new Vector2(Number(words[1]), Number(words[2])));
-				return true;
-			case "fakedown":
-				action.Kitty.FakePointerDown(Input.mousePosition);
-				return true;
-			case "fakeup":
-				action.Kitty.FakePointerUp(Input.mousePosition);
-				return true;
-			case "state":
-				State();
-				return true;
+				break;
+			case "click": typeof(MenuRoot).GetMethod("On" + argument + "Click").Invoke(Game.Roots.MenuRoot, null); break;
+			case "cola": Game.Settings.ColaAmount = int.Parse(argument); break;
+			case "lang": Game.Settings.Language = Enum.Parse<LanguageKind>(argument); break;
+			case "ultimate": action.Kitty.UltimateAttack(); break;
+			case "revive": Game.Events.ActionResume.Invoke(); break;
+			case "fake": action.Kitty.FakeAim(new Vector2(Number(argument), Number(words[2]))); break;
+			case "fakedown": action.Kitty.FakePointerDown(Input.mousePosition); break;
+			case "fakeup": action.Kitty.FakePointerUp(Input.mousePosition); break;
+			case "state": State(action); break;
+			default: return Effect(action, words[0] + " " + argument);
 		}
-		var call = words.Length > 1 ? words[0] + " " + words[1] : words[0];
+		return true;
+	}
+
+	private static bool Effect(ActionRoot action, string call) {
 		var forest = action.BackController.GetComponent<ForestSwapper>();
 		var fader = action.GetComponentInChildren<SpriteFader>();
 		var laser = action.GetComponentInChildren<LaserBeamParticle>();
 		switch (call) {
-			case "forest out": forest.FadeOut(); return true;
-			case "forest in": forest.FadeIn(); return true;
-			case "forest specials": forest.ActivateSpecials(); return true;
-			case "fader out": fader.FadeOut(); return true;
-			case "fader in": fader.FadeIn(); return true;
-			case "laser init": laser.Init(); return true;
-			case "laser charge": laser.Charging(); return true;
-			case "laser shoot": laser.Shoot(1); return true;
-			case "laser stop": laser.StopAll(); return true;
-			case "laser off": laser.Deactivate(); return true;
+			case "forest out": forest.FadeOut(); break;
+			case "forest in": forest.FadeIn(); break;
+			case "forest specials": forest.ActivateSpecials(); break;
+			case "fader out": fader.FadeOut(); break;
+			case "fader in": fader.FadeIn(); break;
+			case "laser init": laser.Init(); break;
+			case "laser charge": laser.Charging(); break;
+			case "laser shoot": laser.Shoot(1); break;
+			case "laser stop": laser.StopAll(); break;
+			case "laser off": laser.Deactivate(); break;
+			default: return false;
 		}
-		return false;
+		return true;
 	}
 
 	/// <summary>
-	/// One line of what the screen shows; in the action it ends with the aim, through KittyAim's print.
+	/// One line; in the action it ends with the aim, through KittyAim's print.
 	/// </summary>
-	private static void State() {
+	private static void State(ActionRoot action) {
 		var settings = Game.Settings;
-		var line = "scene " + Game.StateManager.CurrentRoot.gameObject.name + " best " + settings.BestScore + " cola " + settings.ColaAmount
-			+ " sessions " + settings.SessionsPlayed + " language " + settings.Language;
-		var action = Game.Roots.ActionRoot;
+		var line = "scene " + Game.StateManager.CurrentRoot.gameObject.name + " best " + settings.BestScore + " cola " + settings.ColaAmount + " sessions " + settings.SessionsPlayed;
 		if (action == null) {
 			Console.WriteLine(line);
 			return;
@@ -114,8 +94,7 @@ public static class Program {
 			+ " leaves " + Playing("Leaves") + " specials " + (GameObject.Find("Fireflies1") != null) + " fader " + Alpha("Fader")
 			+ " laser " + laser + " aim ");
 		var aim = action.Kitty.GetComponent<KittyAim>();
-		var data = aim.GetAimData();
-		aim.print(Text(data.Angle), Text(data.Distance), Text(action.Kitty.GetComponentInChildren<LineRenderer>().startWidth));
+		aim.print(Text(aim.GetAimData().Angle), Text(aim.GetAimData().Distance), Text(action.Kitty.GetComponentInChildren<LineRenderer>().startWidth));
 	}
 
 	private static string Alpha(string name) {

@@ -6,8 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The stand-ins for the scene files: each builder makes its objects under an inactive root, sets the
-/// serialized fields as the scene holds them, then activates the root, as a scene load does.
+/// The scene files' stand-ins: objects made under an inactive root, fields set, then the root activated.
 /// </summary>
 public static class Scenes {
 
@@ -17,9 +16,6 @@ public static class Scenes {
 		Player.Scenes["Action"] = Action;
 	}
 
-	/// <summary>
-	/// The kept Game object of the first scene, with the AudioSource the sounds play on.
-	/// </summary>
 	public static void MakeGame() {
 		var game = new GameObject("Game");
 		game.AddComponent<AudioSource>();
@@ -80,12 +76,10 @@ public static class Scenes {
 		kitty.transform.position = new Vector3(0, -4);
 		var skeleton = kitty.AddComponent<SkeletonAnimation>();
 		skeleton.Skeleton = new Skeleton("bow", "arrow");
-		skeleton.AnimationName = "Idle";
 		kitty.AddComponent<MeshRenderer>();
 		kitty.AddComponent<KittyAimGraphics>()
 			.With("kittySkeleton", skeleton)
 			.With("aimLine", Add<LineRenderer>(kitty, "AimLine"))
-			.With("aimLineScrollSpeed", 0.02f)
 			.With("lineTextureScale", 1f)
 			.With("bowBoneName", "bow");
 		kitty.AddComponent<KittyAim>()
