@@ -5,6 +5,8 @@ using UnityEngine.UI;
 using Xunit;
 
 public class MenuTests {
+	private static string Logo() => new[] { "CnLogo", "EngLogo" }.Single(name => GameObject.Find(name) != null);
+
 	[Fact]
 	public void SettingsSurviveANewRun() {
 		Run.Scene("Loading");
@@ -18,15 +20,14 @@ public class MenuTests {
 		Assert.Equal((42, LanguageKind.Chinese, 3, 2), (settings.BestScore, settings.Language, settings.ColaAmount, settings.SessionsPlayed));
 	}
 
-	[Theory]
-	[InlineData(LanguageKind.Chinese, "CnLogo")]
-	[InlineData(LanguageKind.English, "EngLogo")]
-	public void LoadingShowsTheLogoOfTheLanguageThenTheMenu(LanguageKind language, string logo) {
+	[Fact]
+	public void LoadingShowsTheLogoOfTheLanguageThenTheMenu() {
 		Run.Scene("Loading");
-		Game.Settings.Language = language;
+		Assert.Equal("EngLogo", Logo());
+		Game.Settings.Language = LanguageKind.Chinese;
 		Player.Clear();
 		SceneManager.LoadScene("Loading");
-		Assert.Equal(logo, new[] { "CnLogo", "EngLogo" }.Single(name => GameObject.Find(name) != null));
+		Assert.Equal("CnLogo", Logo());
 		Run.Wait(2.05f);
 		Assert.Null(Game.Roots.LoadingRoot);
 		Assert.Equal("Menu", Game.StateManager.CurrentRoot.gameObject.name);
@@ -37,14 +38,11 @@ public class MenuTests {
 		Run.Scene("Menu");
 		var score = Run.Find<Text>("Score");
 		var cola = Run.Find<Image>("MeomiNumbers");
-		Assert.Equal(("0", "Numbers/0"), (score.text, cola.sprite.name));
-		Assert.NotNull(GameObject.Find("EngLogo"));
+		Assert.Equal(("0", "Numbers/0", "EngLogo"), (score.text, cola.sprite.name, Logo()));
 		Game.Settings.BestScore = 7;
 		Game.Settings.ColaAmount = 2;
 		Game.Settings.Language = LanguageKind.Chinese;
-		Assert.Equal(("7", "Numbers/2"), (score.text, cola.sprite.name));
-		Assert.Null(GameObject.Find("EngLogo"));
-		Assert.NotNull(GameObject.Find("CnLogo"));
+		Assert.Equal(("7", "Numbers/2", "CnLogo"), (score.text, cola.sprite.name, Logo()));
 	}
 
 	[Fact]

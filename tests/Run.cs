@@ -7,7 +7,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Starts each test as a new run of the program with no settings, and drives frames and the pointer.
+/// Each test starts as a new run of the program with no settings.
 /// </summary>
 public static class Run {
 	public static void Scene(string name) {
@@ -36,11 +36,8 @@ public static class Run {
 		var output = Console.Out;
 		var log = new StringWriter();
 		Console.SetOut(log);
-		try {
-			action();
-		} finally {
-			Console.SetOut(output);
-		}
+		action();
+		Console.SetOut(output);
 		return log.ToString();
 	}
 }
