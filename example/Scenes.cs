@@ -88,14 +88,14 @@ public static class Scenes {
 			.With("camera", camera)
 			.With("aimStartTransform", kitty.transform)
 			.With("maxRotationAngle", 10f);
-		var controller = kitty.AddComponent<KittyController>()
+		kitty.AddComponent<KittyController>()
 			.With("kittySkeleton", skeleton)
 			.With("resurectionEffect", Add<ParticleSystem>(kitty, "Resurection"))
 			.With("ultimateEffect", Add<ParticleSystem>(kitty, "Ultimate"))
 			.With("destroyerDeathEffect", Add<ParticleSystem>(kitty, "DestroyerDeath"))
 			.With("bowBoneName", "bow")
-			.With("arrowBoneName", "arrow");
-		controller.deathAnimName = "Death";
+			.With("arrowBoneName", "arrow")
+			.With("deathAnimName", "Death");
 
 		Add<ActionUIHandler>(root, "UI");
 
