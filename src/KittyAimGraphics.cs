@@ -43,6 +43,7 @@ public class KittyAimGraphics : ExtendedBehaviour {
 
 
 	public void OnPointerDown(KittyAim.AimData aimData) {
+		aimLine.enabled = true;
 		aimLine.SetWidth(0, 0);
 		aimLine.SetPosition(0, aimData.FirePoint);
 		aimLine.SetPosition(1, aimData.FirePoint + GetDir() * aimData.Distance);

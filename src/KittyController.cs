@@ -135,10 +135,10 @@ public class KittyController : MonoBehaviour {
 	}
 
 	public void OnMouseUp(Vector3 point) {
+		isMouseDown = false;
 		if (Game.TimeScale.GetScale(TimeScaleLayer.Common) == 0) {
 			return;
 		}
-		isMouseDown = false;
 		FireArrow();
 	}
 
@@ -227,7 +227,7 @@ public class KittyController : MonoBehaviour {
 	    }
 		health--;
 		if (health <= 0) {
-			Kill();
+			Kill(enemy);
 		}
 	}
 

@@ -15,6 +15,7 @@ public class ActionTests {
 		Run.Pointer(true, 1080, 960);
 		Assert.Equal(355, aim.GetAimData().Angle, 3);
 		Assert.Equal(new Vector2(2.8125f, 4).magnitude, aim.GetAimData().Distance, 3);
+		Assert.True(line.enabled);
 		Assert.Equal(0.1f, line.startWidth);
 		Run.Pointer(false, 1080, 960);
 		Assert.Equal(0, line.startWidth);
@@ -88,6 +89,7 @@ public class ActionTests {
 		Assert.Equal(1, Game.Settings.SessionsPlayed);
 		Assert.Contains(tracked, log);
 		Assert.Contains("Tracking WaveKiller: 2", log);
+		Assert.Contains("Tracking BlobKiller: Blob", log);
 	}
 
 	[Fact]
