@@ -117,9 +117,7 @@ public class KittyAim : ExtendedBehaviour {
 
     private Vector2 GetAimPoint()
     {
-        var point = camera.ScreenToWorldPoint(Input.mousePosition);
-
-        return GetAimPoint(point);
+        return GetAimPoint(camera.ScreenToWorldPoint(Input.mousePosition));
     }
 
     /// <summary>
@@ -136,9 +134,7 @@ public class KittyAim : ExtendedBehaviour {
         // Clamping keeps the sign, so the pointer stays on the same side of the axis.
         if (Mathf.Abs(angle) > maxRotationAngle / 2) angle = (maxRotationAngle/2) * Mathf.Sign(angle);
 
-        var dir = angle.ToDirection(Vector3.up) * dist;
-
-        return dir;
+        return angle.ToDirection(Vector3.up) * dist;
     }
 
     public AimData GetAimData()

@@ -75,6 +75,6 @@ public class KittyAimGraphics : ExtendedBehaviour {
 	/// </summary>
 	public Vector3 GetDir()
     {
-		return (Vector3)bowBone.GetLocalPosition().normalized;
+		return bowBone.GetLocalPosition().normalized;
 	}
 }
