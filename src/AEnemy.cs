@@ -7,7 +7,7 @@ public abstract class AEnemy : MonoBehaviour {
 
 	public EnemyData EnemyData;
 
-	public int KillingPoins {
+	public int KillingPoints {
 		get { return EnemyData.Points; }
 	}
 

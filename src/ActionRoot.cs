@@ -47,16 +47,16 @@ public class ActionRoot : RootBase {
 	/// <summary>
 	/// The best score updates as soon as points are added, not at game over.
 	/// </summary>
-	private void OnBlobKilled(AEnemy enemy, bool ingnoreScore = false) {
+	private void OnBlobKilled(AEnemy enemy, bool ignoreScore = false) {
 		if (enemy == null || enemy.EnemyData == null) {
 			return;
 		}
 
-		if (ingnoreScore) {
+		if (ignoreScore) {
 			return;
 		}
 
-		Score += enemy.KillingPoins;
+		Score += enemy.KillingPoints;
 		
 		if (Score > Game.Settings.BestScore) {
 			Game.Settings.BestScore = Score;

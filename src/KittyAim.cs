@@ -67,7 +67,7 @@ public class KittyAim : ExtendedBehaviour {
     /// Input is ignored while the common time layer is paused, so a press during a pause never
     /// starts aiming.
     /// </summary>
-    public void OnPointerDown(Vector3 v)
+    public void OnPointerDown(Vector3 point)
     {
 	    if (Game.TimeScale.GetScale(TimeScaleLayer.Common) == 0) {
 		    return;
@@ -77,7 +77,7 @@ public class KittyAim : ExtendedBehaviour {
         aimGraphics.OnPointerDown(aimData);
     }
 
-    public void OnPointerUp(Vector3 v)
+    public void OnPointerUp(Vector3 point)
     {
 	    if (Game.TimeScale.GetScale(TimeScaleLayer.Common) == 0) {
 		    return;

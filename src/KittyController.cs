@@ -57,7 +57,7 @@ public class KittyController : MonoBehaviour {
 	private bool isTempImmortal;
 	private int health;
 	/// <summary>
-	/// Reset in Awake and raised in Resurect; counts revives in the current action scene.
+	/// Reset in Awake and raised in Resurrect; counts revives in the current action scene.
 	/// </summary>
 	private int revivedThisSession = 0;
 
@@ -87,11 +87,11 @@ public class KittyController : MonoBehaviour {
 		
 		Game.InputHandler.OnDownSignal.Listen(OnMouseDown);
 		Game.InputHandler.OnUpSignal.Listen(OnMouseUp);
-		Game.Events.ActionResume.Listen(Resurect);
+		Game.Events.ActionResume.Listen(Resurrect);
 	}
 
-    public void FakeAim(Vector2 dirr) {
-	    kittyAim.FakeAim(dirr);
+    public void FakeAim(Vector2 direction) {
+	    kittyAim.FakeAim(direction);
     }
 
     public int GetRevivesAmountForThisSession()
@@ -270,10 +270,10 @@ public class KittyController : MonoBehaviour {
 
 
 	/// <summary>
-	/// Resurect clears the field without score or combo and grants one second of immunity so the
+	/// Resurrect clears the field without score or combo and grants one second of immunity so the
 	/// revived kitty is not hit at once.
 	/// </summary>
-	private void Resurect() {
+	private void Resurrect() {
         revivedThisSession++;
         isTempImmortal = true;
 

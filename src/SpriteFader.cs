@@ -12,16 +12,16 @@ public class SpriteFader : MonoBehaviour {
 	    StartCoroutine(FadeOutRoutine(GetComponent<SpriteRenderer>()));
     }
 
-    private IEnumerator FadeOutRoutine(SpriteRenderer myRendered) {
+    private IEnumerator FadeOutRoutine(SpriteRenderer spriteRenderer) {
 	    var startTime = Time.time;
 	    var finishTime = startTime + FADE_TIME;
 
-	    var tmpColor = myRendered.color;
+	    var tmpColor = spriteRenderer.color;
 	    // The last update can happen just before finishTime, so alpha may end slightly above 0 (or
 	    // below 1 when fading in).
 	    while (Time.time <= finishTime) {
 		    tmpColor.a = 1f - Mathf.Clamp01((Time.time - startTime) / FADE_TIME);
-		    myRendered.color = tmpColor;
+		    spriteRenderer.color = tmpColor;
 		    yield return new WaitForEndOfFrame();
 	    }
     }
@@ -30,14 +30,14 @@ public class SpriteFader : MonoBehaviour {
         StartCoroutine(FadeInRoutine(GetComponent<SpriteRenderer>()));
     }
 
-    private IEnumerator FadeInRoutine(SpriteRenderer myRendered) {
+    private IEnumerator FadeInRoutine(SpriteRenderer spriteRenderer) {
         var startTime = Time.time;
         var finishTime = startTime + FADE_TIME;
 
-        var tmpColor = myRendered.color;
+        var tmpColor = spriteRenderer.color;
         while (Time.time <= finishTime) {
             tmpColor.a = Mathf.Clamp01((Time.time - startTime) / FADE_TIME);
-            myRendered.color = tmpColor;
+            spriteRenderer.color = tmpColor;
             yield return new WaitForEndOfFrame();
         }
     }
